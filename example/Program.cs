@@ -20,10 +20,8 @@ public class Program
 		while ((line = Console.ReadLine()) != null)
 		{
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length > 0 && !Do(words))
-				Console.WriteLine("unknown: " + line);
-			else if (words.Length > 0)
-				Console.WriteLine(Status());
+			if (words.Length > 0)
+				Console.WriteLine(Do(words) ? Status() : "unknown: " + line);
 		}
 	}
 
