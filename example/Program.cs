@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using UnityEngine;
@@ -8,6 +9,10 @@ using UnityEngine;
 /// </summary>
 public class Program
 {
+	private static Dictionary<string, Vector3> Swipes = new Dictionary<string, Vector3>
+	{
+		["up"] = new Vector3(0, 100, 0), ["down"] = new Vector3(0, -100, 0), ["left"] = new Vector3(-100, 0, 0), ["right"] = new Vector3(100, 0, 0),
+	};
 	private static string[] AnimatorBools = { "Run", "Jump", "Jump1", "Jump2", "Duck", "Trip", "SlideLeft", "SlideRight", "Death", "Fly" };
 
 	public static void Main()
@@ -29,8 +34,7 @@ public class Program
 	{
 		PlayerControler hPlayer = PlayerControler.instance;
 		string word = words[0], argument = words.Length > 1 ? words[1] : null;
-		Vector3 v3Drag = word == "up" ? new Vector3(0, 100, 0) : word == "down" ? new Vector3(0, -100, 0) : word == "left" ? new Vector3(-100, 0, 0) : new Vector3(100, 0, 0);
-		if ((word == "up" || word == "down" || word == "left" || word == "right") && argument == null)
+		if (Swipes.TryGetValue(word, out Vector3 v3Drag) && argument == null)
 			Scene.Swipe(v3Drag);
 		else if (word == "wait" && float.TryParse(argument, out float seconds))
 			Scene.Run(seconds);
