@@ -502,7 +502,7 @@ private void setCurrentJumpHeight()
 		RunPlayer();
 
 		Vector3 pos = new Vector3(base.transform.position.x+10,fContactPointY-3,base.transform.position.z);
-		Instantiate(_EffectDuck,pos,Quaternion.EulerAngles(90f,0f,0f));
+		Instantiate(_EffectDuck,pos,Quaternion.Euler(90f,0f,0f));
 		
 
 	}
@@ -930,7 +930,7 @@ public void ActiveFly(bool isShow)
 		StopCoroutine ("waitDeactivateUndie");
 		ActiveUndie (true);
 		// Leaving flight gives 5 s of invincibility.
-		StartCoroutine (waitDeactivateUndie(5.0f));
+		StartCoroutine ("waitDeactivateUndie", 5.0f);
 	}
 	_Fly.SetActive (isShow);
 }
@@ -1001,7 +1001,8 @@ public void SaveMe()
 	setEvict (false);
 	RunPlayer ();
 	this.gameObject.GetComponentInChildren<Animator> ().Play ("Empty");
-	StartCoroutine (waitDeactivateUndie (5f));
+	StopCoroutine ("waitDeactivateUndie");
+	StartCoroutine ("waitDeactivateUndie", 5f);
 }
 
 }

@@ -68,6 +68,7 @@ public class RunnerTests
 		Scene.Swipe(Up);
 		RunUntil(() => GameObject.Find("EffectDuck(Clone)") != null);
 		Assert.InRange(Time.time - fJumpTime, 1.1f, 1.3f);
+		Assert.Equal(90f, GameObject.Find("EffectDuck(Clone)").transform.localEulerAngles.x);
 		Scene.Run(0.1f);
 		Assert.True(hPlayer.transform.position.y > 13);
 		Assert.True(hPlayer.aPlayer1.GetBool("Jump1"));

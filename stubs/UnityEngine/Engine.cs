@@ -69,11 +69,10 @@ namespace UnityEngine
 			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(target, null);
 		}
 
-		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
+		// Only a coroutine started by its method's name can be stopped by that name.
+		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body, string method = null)
 		{
-			// An iterator's class is named "<Method>d__N" by the compiler.
-			string type = body.GetType().Name;
-			Routine routine = new Routine { owner = owner, body = body, method = type.Substring(1, Math.Max(type.IndexOf('>') - 1, 0)) };
+			Routine routine = new Routine { owner = owner, body = body, method = method };
 			routines.Add(routine);
 			Step(routine);
 		}

@@ -57,8 +57,7 @@ namespace UnityEngine
 	{
 		public Vector3 eulerAngles;
 
-		// Takes radians.
-		public static Quaternion EulerAngles(float x, float y, float z) { return new Quaternion { eulerAngles = new Vector3(x, y, z) * Mathf.Rad2Deg }; }
+		public static Quaternion Euler(float x, float y, float z) { return new Quaternion { eulerAngles = new Vector3(x, y, z) }; }
 	}
 
 	public static class Mathf
