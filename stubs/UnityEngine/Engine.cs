@@ -64,9 +64,9 @@ namespace UnityEngine
 			Input.mouseButtonDown = Input.mouseButtonUp = false;
 		}
 
-		internal static void Call(object target, string method)
+		internal static object Call(object target, string method, params object[] args)
 		{
-			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(target, null);
+			return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.GetTypeArray(args))?.Invoke(target, args);
 		}
 
 		// Only a coroutine started by its method's name can be stopped by that name.

@@ -1,7 +1,6 @@
 // A stand-in for the Unity engine: the scene's objects, their components and transforms. Nothing is rendered.
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -32,7 +31,7 @@ namespace UnityEngine
 	{
 		internal bool started;
 		public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
-		public void StartCoroutine(string methodName, object value) { Engine.StartCoroutine(this, (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, new[] { value }), methodName); }
+		public void StartCoroutine(string methodName, object value) { Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName, value), methodName); }
 		public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, methodName); }
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
 	}
