@@ -26,13 +26,13 @@ public class PlayerControler : MonoBehaviour
 	private Transform tPlayerSidesCollider;
 	private Transform tFrontCollider;
 
-	private Vector3 v3BNCDefaultScale;
-	private Vector3 v3BFCDefaultScale;
+	private Vector3 v3FrontColliderDefaultScale;
+	private Vector3 v3SidesColliderDefaultScale;
 
 
 
 	private Transform tBlobShadowPlane;
-	private float tCurrentAngle;
+	private float fCurrentAngle;
 	private CheckPointsMain hCheckPointsMain;
 	private Transform tPlayerRotation;
 
@@ -145,8 +145,8 @@ void Start()
 	tBlobShadowPlane = this.transform.Find("BlobShadowPlane");
 	tPlayerSidesCollider = GameObject.Find("PlayerSidesCollider").transform;
 	tFrontCollider = GameObject.Find("PlayerFrontCollider").transform;
-	v3BNCDefaultScale = tFrontCollider.localScale;
-	v3BFCDefaultScale = tPlayerSidesCollider.localScale;
+	v3FrontColliderDefaultScale = tFrontCollider.localScale;
+	v3SidesColliderDefaultScale = tPlayerSidesCollider.localScale;
 	hCheckPointsMain = CheckPointsMain.instance;
 	fCurrentWalkSpeed = fStartingWalkSpeed;
 	fTempWalkSpeed = fStartingWalkSpeed;
@@ -364,9 +364,9 @@ public void SetTransform()
 
 	
 	
-	tCurrentAngle = hCheckPointsMain.getCurrentAngle();
+	fCurrentAngle = hCheckPointsMain.getCurrentAngle();
 
-	tPlayerRotation.localEulerAngles = Helper.SetTranformY(tPlayerRotation.localEulerAngles, -tCurrentAngle);
+	tPlayerRotation.localEulerAngles = Helper.SetTranformY(tPlayerRotation.localEulerAngles, -fCurrentAngle);
 	
 	fCurrentDistanceOnPath = hCheckPointsMain.SetNextMidPointandRotation(fCurrentDistanceOnPath, fCurrentForwardSpeed);
 	Vector3 v3HorizontalPosition = calculateHorizontalPosition(_DistanceForward);
@@ -646,8 +646,8 @@ private void SwipeMovementControl()
 		tBlobShadowPlane.localPosition = new Vector3(0.0f, tBlobShadowPlane.localPosition.y, tBlobShadowPlane.localPosition.z);
 		bInDuck = false;
 		_Duck.SetActive (false);
-		tFrontCollider.localScale = v3BNCDefaultScale;
-		tPlayerSidesCollider.localScale = v3BFCDefaultScale;
+		tFrontCollider.localScale = v3FrontColliderDefaultScale;
+		tPlayerSidesCollider.localScale = v3SidesColliderDefaultScale;
 		if (bDiveFlag || _IsFly == true)
 			return;
 		aPlayer1.SetBool("Run", true);
@@ -678,9 +678,8 @@ private void duckPlayer()
 	Invoke("DuckFalse",0.7f);
 	_Duck.SetActive (true);
 	// The colliders are halved while ducking and restored to the saved scales when the duck ends.
-	// v3BNCDefaultScale belongs to the front collider and v3BFCDefaultScale to the sides collider.
-	tFrontCollider.localScale = v3BNCDefaultScale/2;
-	tPlayerSidesCollider.localScale = v3BFCDefaultScale/2;
+	tFrontCollider.localScale = v3FrontColliderDefaultScale/2;
+	tPlayerSidesCollider.localScale = v3SidesColliderDefaultScale/2;
 }
 public void DuckFalse()
 {
@@ -990,7 +989,7 @@ public bool isInAir()
 
 public float getCurrentPlayerRotation()
 {
-	return tCurrentAngle;
+	return fCurrentAngle;
 }
 
 public void SaveMe()
