@@ -49,7 +49,7 @@ public class Scene
 		hSoundPlayer._Duck = Sound("Duck");
 		hSoundPlayer._Hurt = Sound("Hurt");
 		new GameObject("SoundEnemy").AddComponent<SoundEnemyController>()._Evict = Sound("Evict");
-		new GameObject("SoundObstruct").AddComponent<SoundObstructController>()._Tream = Sound("Stream");
+		new GameObject("SoundObstruct").AddComponent<SoundObstructController>()._Stream = Sound("Stream");
 		Child("EnemyAni", new GameObject("Enemy").AddComponent<EnemyController>().transform).AddComponent<Animator>();
 		new GameObject("Camera").AddComponent<CameraController1>();
 		new GameObject("Powerups").AddComponent<PowerupsMainController>();

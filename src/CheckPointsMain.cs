@@ -37,7 +37,7 @@ public class CheckPointsMain : MonoBehaviour
 
 	private Vector3 getSegment(int index)
 	{
-		return Helper.SetTranformY(_CheckPoints[index + 1] - _CheckPoints[index], 0);
+		return Helper.SetTransformY(_CheckPoints[index + 1] - _CheckPoints[index], 0);
 	}
 
 	public Vector2 getCurrentMidPoint()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Helper
 {
-	public static Vector3 SetTranformY(Vector3 v3Vector, float y)
+	public static Vector3 SetTransformY(Vector3 v3Vector, float y)
 	{
 		v3Vector.y = y;
 		return v3Vector;

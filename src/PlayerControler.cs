@@ -89,7 +89,7 @@ public float 		_DistanceForward, _DistanceForwardMax = 15.0f, _SpeedPlayerToward
 
 public bool 		_CheckTurn;
 public StrafeDirection _TurnDirection;
-private bool 		_IsStafe;
+private bool 		_IsStrafe;
 
 private float 		fJumpPush=30.0f;
 private float 		fCurrentDistanceOnPath=19.0f;
@@ -121,7 +121,7 @@ public enum StrafeDirection
 	straight,
 }
 private CameraController1 _cameraController;
-private PatchesRandomizer _PathchesRandom;
+private PatchesRandomizer _PatchesRandom;
 private TutorialManager _Tuto;
     private float getAccleration()
     {
@@ -162,7 +162,7 @@ void Start()
 	_SoundObstruct = SoundObstructController.instance;
   	_EnemyController = EnemyController.instance;
 	_cameraController = CameraController1.instance;
-	_PathchesRandom = PatchesRandomizer.instance;
+	_PatchesRandom = PatchesRandomizer.instance;
 	_Tuto = TutorialManager.instance;
 	
 	StartCoroutine (waitUpdate ());
@@ -341,7 +341,7 @@ public void setEvict(bool isEvict)
 public void SetTransform()
 {	
 	// During the 0.05 s strafe window the position is not updated at all.
-	if (_IsStafe == true) 
+	if (_IsStrafe == true) 
 	{
 		return;
 	}
@@ -353,20 +353,20 @@ public void SetTransform()
 
     if (hit1 == true)
     {
-		_SoundObstruct.PlayTream (false);
+		_SoundObstruct.PlayStream (false);
     }
 
 	bool hit2 = Physics.Linecast (hitInfo.point, new Vector3 (hitInfo.point.x + 300, hitInfo.point.y, hitInfo.point.z), out hitObstruct, _MapStream);
-	if (hit2 == true && _SoundObstruct.CheckPlayTream()==false)
+	if (hit2 == true && _SoundObstruct.CheckPlayStream()==false)
 	{
-		_SoundObstruct.PlayTream (true);
+		_SoundObstruct.PlayStream (true);
 	}
 
 	
 	
 	fCurrentAngle = hCheckPointsMain.getCurrentAngle();
 
-	tPlayerRotation.localEulerAngles = Helper.SetTranformY(tPlayerRotation.localEulerAngles, -fCurrentAngle);
+	tPlayerRotation.localEulerAngles = Helper.SetTransformY(tPlayerRotation.localEulerAngles, -fCurrentAngle);
 	
 	fCurrentDistanceOnPath = hCheckPointsMain.SetNextMidPointandRotation(fCurrentDistanceOnPath, fCurrentForwardSpeed);
 	Vector3 v3HorizontalPosition = calculateHorizontalPosition(_DistanceForward);
@@ -450,12 +450,12 @@ private void ActiveTuto()
 
 	RaycastHit obstructHit = hitLayerObstruct ();
 	if (obstructHit.collider != null) {
-		ObstacleScript _obstalceScript1 = obstructHit.collider.gameObject.GetComponent<ObstacleScript> ();
-		if (_obstalceScript1._Action == ObstacleScript.Action.Jump) {
+		ObstacleScript _obstacleScript = obstructHit.collider.gameObject.GetComponent<ObstacleScript> ();
+		if (_obstacleScript._Action == ObstacleScript.Action.Jump) {
 		
 				_Tuto.TutoUp (true);
 		}
-		if (_obstalceScript1._Action == ObstacleScript.Action.Down )
+		if (_obstacleScript._Action == ObstacleScript.Action.Down )
 		{
 				_Tuto.TutoDown (true);
 		}
@@ -465,7 +465,7 @@ private void ActiveTuto()
 	// The hint depends on the current patch type: Ro_TL gives the left hint, Ro_TR the right hint,
 	// and anything else the generic turn hint.
 	if (hitLayerNodeDie ().collider != null) {
-		MapScripts _MapScripts = _PathchesRandom.goCurrentPatch.GetComponent<MapScripts> ();
+		MapScripts _MapScripts = _PatchesRandom.goCurrentPatch.GetComponent<MapScripts> ();
 		if (_MapScripts._MapType == MapScripts.MapType.Ro_TL) {
 			_Tuto.TutoLeft (true);
 		} else if (_MapScripts._MapType == MapScripts.MapType.Ro_TR) {
@@ -671,8 +671,8 @@ private void duckPlayer()
 	_SoundPlayer.PlayDuck (true);
 	bInDuck=true;
 	int rnd = Random.Range(0,2);
-	string nameAnimtion = rnd == 0 ? "Duck" : "Duck";
-	aPlayer1.SetBool(nameAnimtion,true); 
+	string nameAnimation = rnd == 0 ? "Duck" : "Duck";
+	aPlayer1.SetBool(nameAnimation,true); 
 	aPlayer1.SetBool("Run",false);
 	aPlayer1.SetBool("Jump",false);
 	Invoke("DuckFalse",0.7f);
@@ -721,9 +721,9 @@ private bool isPlayingTrip()
 }
 public void SlidePlayer(StrafeDirection _dir)
 {
-	string nameAnimtion = _dir == StrafeDirection.left ? "SlideLeft" : "SlideRight";
+	string nameAnimation = _dir == StrafeDirection.left ? "SlideLeft" : "SlideRight";
 	
-	aPlayer1.SetBool(nameAnimtion,true);
+	aPlayer1.SetBool(nameAnimation,true);
 	Invoke("SlideFalse",0.3f);
 	
 }
@@ -746,7 +746,7 @@ public bool isPlayingSlide()
 public void strafePlayer(StrafeDirection strafeDirection)
 {
 	
-	_IsStafe = true;
+	_IsStrafe = true;
 	aPlayer1.SetBool("Run",false);
 	StartCoroutine (WaitFinishStrafe (0.05f));
 	
@@ -754,7 +754,7 @@ public void strafePlayer(StrafeDirection strafeDirection)
 private IEnumerator WaitFinishStrafe(float seconds)
 {
 	yield return new WaitForSeconds (seconds);
-	_IsStafe = false;
+	_IsStrafe = false;
 	if (!_IsFly)
 		RunPlayer ();
 }

@@ -7,20 +7,20 @@ public class SoundObstructController : MonoBehaviour
 {
 	public static SoundObstructController instance;
 
-	public AudioSource _Tream;
+	public AudioSource _Stream;
 
 	private void Awake()
 	{
 		instance = this;
 	}
 
-	public void PlayTream(bool isPlay)
+	public void PlayStream(bool isPlay)
 	{
-		Helper.PlaySound(_Tream, isPlay);
+		Helper.PlaySound(_Stream, isPlay);
 	}
 
-	public bool CheckPlayTream()
+	public bool CheckPlayStream()
 	{
-		return _Tream.isPlaying;
+		return _Stream.isPlaying;
 	}
 }

@@ -182,11 +182,11 @@ public class RunnerTests
 	public void AStreamAheadPlaysItsSoundUntilItIsBehind()
 	{
 		StartRun();
-		Assert.False(SoundObstructController.instance.CheckPlayTream());
+		Assert.False(SoundObstructController.instance.CheckPlayStream());
 		Scene.Run(3.0f);
-		Assert.True(SoundObstructController.instance.CheckPlayTream());
+		Assert.True(SoundObstructController.instance.CheckPlayStream());
 		Scene.Run(1.0f);
-		Assert.False(SoundObstructController.instance.CheckPlayTream());
+		Assert.False(SoundObstructController.instance.CheckPlayStream());
 	}
 
 	[Fact]
