@@ -332,10 +332,8 @@ public void setEvict(bool isEvict)
 	_SoundEnemyController.PlayEvict (isEvict);
 	_IsEvict = isEvict;
 	if (isEvict) {
-		EnemyController _EnemyController = EnemyController.instance;
 		_EnemyController.setChaseTimeStart();
-		PowerupsMainController _PowerupsMainController = PowerupsMainController.instance;
-		_PowerupsMainController.ResetPower();
+		PowerupsMainController.instance.ResetPower();
 	}
 }
 public void SetTransform()
@@ -430,14 +428,14 @@ public void SetTransform()
 private RaycastHit hitLayerObstruct()
 {
 	RaycastHit hitResult;
-	bool hit1 = Physics.Linecast (hitInfo.point, new Vector3 (hitInfo.point.x + 300, hitInfo.point.y, hitInfo.point.z), out hitResult, _LayerObstruct);
+	Physics.Linecast (hitInfo.point, new Vector3 (hitInfo.point.x + 300, hitInfo.point.y, hitInfo.point.z), out hitResult, _LayerObstruct);
 	return hitResult;
 }
 
 private RaycastHit hitLayerNodeDie()
 {
 	RaycastHit hitResult;
-	bool hit1 = Physics.Linecast (hitInfo.point, new Vector3 (hitInfo.point.x + 300, hitInfo.point.y, hitInfo.point.z), out hitResult, _LayerNodeDie);
+	Physics.Linecast (hitInfo.point, new Vector3 (hitInfo.point.x + 300, hitInfo.point.y, hitInfo.point.z), out hitResult, _LayerNodeDie);
 	return hitResult;
 }
 private void ActiveTuto()
@@ -501,7 +499,7 @@ private void setCurrentJumpHeight()
 			return;
 		RunPlayer();
 
-		Vector3 pos = new Vector3(base.transform.position.x+10,fContactPointY-3,base.transform.position.z);
+		Vector3 pos = new Vector3(transform.position.x+10,fContactPointY-3,transform.position.z);
 		Instantiate(_EffectDuck,pos,Quaternion.Euler(90f,0f,0f));
 		
 
@@ -670,9 +668,7 @@ private void duckPlayer()
 
 	_SoundPlayer.PlayDuck (true);
 	bInDuck=true;
-	int rnd = Random.Range(0,2);
-	string nameAnimation = rnd == 0 ? "Duck" : "Duck";
-	aPlayer1.SetBool(nameAnimation,true); 
+	aPlayer1.SetBool("Duck",true); 
 	aPlayer1.SetBool("Run",false);
 	aPlayer1.SetBool("Jump",false);
 	Invoke("DuckFalse",0.7f);
@@ -808,8 +804,6 @@ private Vector3 calculateHorizontalPosition(float iStrafeDirection)
 		hlPlane.Normalize();
     	
 		fHorizontalDistance = Mathf.Lerp(fHorizontalDistance, -iStrafeDirection * 40, 0.05f * fCurrentForwardSpeed);
-		
-		float clampedfHorizontalDistance = Mathf.Clamp(fHorizontalDistance, -_DistanceForward, _DistanceForward);
 		
 		Vector2 v2MidPoint = hCheckPointsMain.getCurrentMidPoint() + hlPlane * fHorizontalDistance;
 	    

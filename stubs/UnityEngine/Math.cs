@@ -70,12 +70,4 @@ namespace UnityEngine
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Abs(float f) { return Math.Abs(f); }
 	}
-
-	public static class Random
-	{
-		private static System.Random random = new System.Random();
-
-		// max is left out.
-		public static int Range(int min, int max) { return random.Next(min, max); }
-	}
 }
